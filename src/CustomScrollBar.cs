@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using Object=UnityEngine.Object;
+
+public class CustomScrollBar : MonoBehaviour
+{
+	/// <summary>
+	/// Receives the moved panel but changes no state.
+	/// </summary>
+	void OnMove(UIPanel panel) {
+	}
+}
