@@ -271,7 +271,7 @@ public class Body : MonoBehaviour {
 		int riskCount = 0;
 		float totalPlanetInc = 0;
 		foreach (PlanetData planetData in star.system.planets) {
-			if ((planetData.valueSet & PlanetData.field.inc) > 0) {
+			if ((planetData.valueSet & PlanetValueSet.Inc) > 0) {
 				totalPlanetInc += planetData.inc;
 				riskCount += 1;
 			}
@@ -481,7 +481,7 @@ public class Body : MonoBehaviour {
 		if (sgtStar_MeshRenderer != null) {
 			if (sgtStar_MeshRenderer.sharedMaterial != null && sgtStar_MeshRenderer.sharedMaterial.mainTexture != null) {
 				string starTexture = sgtStar_MeshRenderer.sharedMaterial.mainTexture.name;
-				if (NativeAPI.me.versionType == NativeAPI.AppVersionType.SD || Settings.me.hdTextures == false) {
+				if (NativeAPI.me.versionType == NativeAPIVersionType.SD || Settings.me.hdTextures == false) {
 					// Load SD version of texture
 					if (starTexture.EndsWith("HD")) {
 						sgtStar_MeshRenderer.sharedMaterial.mainTexture = Resources.Load("Textures/Planets/" + starTexture.Substring(0, starTexture.Length - 2)) as Texture;
@@ -502,7 +502,7 @@ public class Body : MonoBehaviour {
 	/// The callback runs only when a swap is needed, and it gets null if the resource is absent.
 	/// </summary>
 	private void GetPlanetTexture(string textureName, System.Action<Texture> setTexture) {
-		if (NativeAPI.me.versionType == NativeAPI.AppVersionType.SD || Settings.me.hdTextures == false) {
+		if (NativeAPI.me.versionType == NativeAPIVersionType.SD || Settings.me.hdTextures == false) {
 			// Load SD version of texture
 			if (textureName.EndsWith("HD")) {
 				setTexture(Resources.Load("Textures/Planets/" + textureName.Substring(0, textureName.Length - 2)) as Texture);
