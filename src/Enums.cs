@@ -315,3 +315,266 @@ public enum GP_AppStateStatusCodes : int
 	STATUS_STATE_KEY_NOT_FOUND = 2002,
 	STATUS_STATE_KEY_LIMIT_EXCEEDED = 2003,
 }
+
+/// <summary>
+/// Order of a flight in and back out. GalaxyManager.state holds it.
+/// </summary>
+public enum GalaxyState : int
+{
+	Starfield = 0,
+	TravellingToSystem = 1,
+	ArrivingAtSystem = 2,
+	ArrivedAtSystem = 3,
+	EnteringSystem = 4,
+	InSystem = 5,
+	LeavingSystem = 6,
+	DepartingSystem = 7,
+}
+
+/// <summary>
+/// LY values are divided down to parsecs by ImportData.StrToFloat. Deg and Hrs tell how a right
+/// ascension or declination column is written.
+/// </summary>
+public enum ImportUnits : int
+{
+	None = 0,
+	PC = 1,
+	LY = 2,
+	Deg = 3,
+	Hrs = 4,
+}
+
+public enum InfoPage : int
+{
+	System = 0,
+}
+
+public enum NativeAPITarget : int
+{
+	GooglePlay = 0,
+	Amazon = 1,
+}
+
+public enum NativeAPIVersionType : int
+{
+	IAP = 0,
+	Full = 1,
+	SD = 2,
+}
+
+/// <summary>
+/// Single bits, so a filter holds any set of them. No member is 0, and MaxValue is the bit after
+/// the last real member, so every real member together is MaxValue - 1.
+/// </summary>
+[Flags]
+public enum PlanetAtmosClass : int
+{
+	MetalsRich = 1,
+	HydrogenRich = 2,
+	NoAtmosphere = 4,
+	Undefined = 8,
+	MaxValue = 16,
+}
+
+/// <summary>
+/// Single bits, as PlanetAtmosClass.
+/// </summary>
+[Flags]
+public enum PlanetCompClass : int
+{
+	Gas = 1,
+	RockyIron = 2,
+	RockyWater = 4,
+	WaterGas = 8,
+	Iron = 16,
+	Undefined = 32,
+	MaxValue = 64,
+}
+
+/// <summary>
+/// Single bits, as PlanetAtmosClass.
+/// </summary>
+[Flags]
+public enum PlanetDiscMethod : int
+{
+	Transit = 1,
+	RadialVelocity = 2,
+	MicroLensing = 4,
+	Imaging = 8,
+	PulsarTiming = 16,
+	TTV = 32,
+	Astrometry = 64,
+	Undefined = 128,
+	MaxValue = 256,
+}
+
+public enum PlanetField : int
+{
+	Name = 0,
+	TempClass = 1,
+	MassClass = 2,
+	CompClass = 3,
+	AtmosClass = 4,
+	HabClass = 5,
+	MinMass = 6,
+	Mass = 7,
+	MaxMass = 8,
+	Radius = 9,
+	Density = 10,
+	Gravity = 11,
+	EscVelocity = 12,
+	SolarFluxMin = 13,
+	SolarFlux = 14,
+	SolarFluxMax = 15,
+	TempEqMin = 16,
+	TempEq = 17,
+	TempEqMax = 18,
+	TempSurfMin = 19,
+	TempSurf = 20,
+	TempSurfMax = 21,
+	SurfacePressure = 22,
+	Mag = 23,
+	ApparentSize = 24,
+	Period = 25,
+	SemiMajorAxis = 26,
+	Ecc = 27,
+	MeanDist = 28,
+	Inc = 29,
+	Omega = 30,
+	HabZoneDist = 31,
+	HabZoneComp = 32,
+	HabZoneAtmos = 33,
+	HabZoneI = 34,
+	HabPrimary = 35,
+	ESIInternal = 36,
+	ESISurface = 37,
+	ESI = 38,
+	HabCat = 39,
+	IsHabitable = 40,
+	IsMoonHabitable = 41,
+	IsConfirmed = 42,
+	DiscYear = 43,
+	DiscMethod = 44,
+}
+
+public enum PlanetFilterSort : int
+{
+	PlanetCls = 0,
+}
+
+/// <summary>
+/// Single bits, as PlanetAtmosClass.
+/// </summary>
+[Flags]
+public enum PlanetHabClass : int
+{
+	Hypopsychroplanet = 1,
+	Psychroplanet = 2,
+	Mesoplanet = 4,
+	Thermoplanet = 8,
+	Hyperthermoplanet = 16,
+	NonHabitable = 32,
+	Undefined = 64,
+	MaxValue = 128,
+}
+
+/// <summary>
+/// Single bits, as PlanetAtmosClass.
+/// </summary>
+[Flags]
+public enum PlanetMassClass : int
+{
+	Mercurian = 1,
+	Subterran = 2,
+	Terran = 4,
+	Superterran = 8,
+	Jovian = 16,
+	Neptunian = 32,
+	Undefined = 64,
+	MaxValue = 128,
+}
+
+/// <summary>
+/// Single bits, as PlanetAtmosClass.
+/// </summary>
+[Flags]
+public enum PlanetTempClass : int
+{
+	Hot = 1,
+	Warm = 2,
+	Cold = 4,
+	Undefined = 8,
+	MaxValue = 16,
+}
+
+/// <summary>
+/// One bit for each value that a row or Predefine really gave, so a value of 0 can be told from
+/// a missing one. period is lower-case, as its caller spells it.
+/// </summary>
+[Flags]
+public enum PlanetValueSet : int
+{
+	TempClass = 1,
+	MassClass = 2,
+	HabClass = 4,
+	AtmosClass = 8,
+	CompClass = 16,
+	Mass = 32,
+	Radius = 64,
+	TempSurf = 128,
+	period = 256,
+	SemiMajorAxis = 512,
+	Ecc = 1024,
+	Inc = 2048,
+	Omega = 4096,
+}
+
+public enum SimSpeed : int
+{
+	Realtime = 0,
+}
+
+/// <summary>
+/// Single bits, as PlanetAtmosClass. The class is the first letter of the spectral type.
+/// </summary>
+[Flags]
+public enum StarClass : int
+{
+	A = 1,
+	B = 2,
+	F = 4,
+	G = 8,
+	K = 16,
+	M = 32,
+	Other = 64,
+	Undefined = 128,
+	MaxValue = 256,
+}
+
+public enum StarField : int
+{
+	Name = 0,
+	Constellation = 1,
+	Spectrum = 2,
+	Mass = 3,
+	Radius = 4,
+	Temp = 5,
+	Luminosity = 6,
+	Metallicity = 7,
+	Age = 8,
+	ApparentMag = 9,
+	Dist = 10,
+	RA = 11,
+	Dec = 12,
+	PlanetMag = 13,
+	PlanetSize = 14,
+	PlanetCount = 15,
+	HabPlanetCount = 16,
+	HabZoneMin = 17,
+	HabZoneMax = 18,
+}
+
+public enum StarFilterSort : int
+{
+	StarCls = 0,
+}

@@ -428,9 +428,9 @@ public class GalaxyManager : MonoBehaviour {
 			}
 		}
 		else {
-			// An invalid state does not call NavigationDone, so the queued action stays and blocks
-			// all later navigation.
+			// An invalid state refuses the action and ends it, so later navigation goes on.
 			NativeAPI.LogDebug("FlyToBody: Invalid state " + GalaxyManager.state);
+			GalaxyManager.NavigationDone();
 		}
 	}
 	private void OnTravellingToPlanet(float dist) {

@@ -197,21 +197,19 @@ public class ImportData
 	}
 	
 	/// <summary>
-	/// Matched by substring, so order matters: "a" is tested before "g", and a value such as
-	/// "G5IVa" becomes A rather than G.
+	/// The class is the first letter of the spectral type, so "G5IVa" is G and "K0IIIb" is K.
 	/// </summary>
 	public static StarClass StrToStarClass(FieldFormat format, string value)
 	{
 		if(value == null || value == string.Empty) return StarClass.Undefined;
 		value = value.ToLower();
 		
-		if(value.Contains("a")) return StarClass.A;
-		if(value.Contains("b")) return StarClass.B;
-		if(value.Contains("f")) return StarClass.F;
-		if(value.Contains("g")) return StarClass.G;
-		if(value.Contains("b")) return StarClass.B;
-		if(value.Contains("k")) return StarClass.K;
-		if(value.Contains("m")) return StarClass.M; 
+		if(value[0] == 'a') return StarClass.A;
+		if(value[0] == 'b') return StarClass.B;
+		if(value[0] == 'f') return StarClass.F;
+		if(value[0] == 'g') return StarClass.G;
+		if(value[0] == 'k') return StarClass.K;
+		if(value[0] == 'm') return StarClass.M;
 		// Never logs an error; anything unmatched becomes Other.
 		return StarClass.Other;
 	}

@@ -1,0 +1,100 @@
+// Stand-in for the Unity engine (a host, not rebuilt here): the assets and Resources.Load, which
+// reads the Resources folder copied beside the program. Images are not decoded.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine {
+	public class TextAsset : Object {
+		public string text { get; private set; }
+
+		public TextAsset(string text) {
+			this.text = text;
+		}
+	}
+
+	public class Texture : Object {
+		public int width { get; protected set; }
+		public int height { get; protected set; }
+	}
+
+	public class Texture2D : Texture {
+		public Texture2D(int width, int height) {
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class Material : Object {
+		public int renderQueue = 2000;
+		Dictionary<string, object> properties = new Dictionary<string, object>();
+
+		// The shader source is not compiled: nothing is drawn.
+		public Material(string contents) {
+		}
+
+		public Material(Material source) {
+			name = source.name;
+			renderQueue = source.renderQueue;
+			properties = new Dictionary<string, object>(source.properties);
+		}
+
+		public Texture mainTexture {
+			get { return Get("_MainTex") as Texture; }
+			set { properties["_MainTex"] = value; }
+		}
+
+		public Color color {
+			get { return GetColor("_Color"); }
+			set { SetColor("_Color", value); }
+		}
+
+		object Get(string property) {
+			object value;
+			return properties.TryGetValue(property, out value) ? value : null;
+		}
+
+		public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
+		public float GetFloat(string propertyName) { return Get(propertyName) is float ? (float)Get(propertyName) : 0f; }
+		public void SetColor(string propertyName, Color color) { properties[propertyName] = color; }
+		public Color GetColor(string propertyName) { return Get(propertyName) is Color ? (Color)Get(propertyName) : new Color(); }
+	}
+
+	public class Mesh : Object {
+		public Vector3[] vertices = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		public int[] triangles = new int[0];
+		public Bounds bounds;
+
+		public void Clear() {
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			triangles = new int[0];
+			bounds = new Bounds();
+		}
+	}
+
+	public static class Resources {
+		static readonly string[] textExtensions = { ".txt", ".csv", ".xml", ".json", ".bytes" };
+		static readonly string[] imageExtensions = { ".png", ".jpg" };
+		internal static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		// Null when no file of that name is there; the same asset for the same path.
+		public static Object Load(string path) {
+			Object asset;
+			if (loaded.TryGetValue(path, out asset)) return asset;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+			foreach (string extension in textExtensions) {
+				if (asset == null && File.Exists(file + extension)) asset = new TextAsset(File.ReadAllText(file + extension));
+			}
+			foreach (string extension in imageExtensions) {
+				if (asset == null && File.Exists(file + extension)) asset = new Texture2D(0, 0);
+			}
+			if (asset != null) {
+				asset.name = Path.GetFileName(path);
+				loaded[path] = asset;
+			}
+			return asset;
+		}
+	}
+}
