@@ -25,11 +25,6 @@ public class NativeAPI : MonoBehaviour {
 
 	void Awake() {
 		me = this;
-		// The statics outlive a scene: a newly loaded scene starts from nothing.
-		isReady = false;
-		onReady = null;
-		spaceFeed = new SpaceFeed();
-		moreApps = new MoreApps();
 	}
 
 	public static void Init() {

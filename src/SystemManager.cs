@@ -39,11 +39,6 @@ public class SystemManager : MonoBehaviour {
 
 	void Awake() {
 		me = this;
-		bodies.Clear();
-		starBodies.Clear();
-		planetBodies.Clear();
-		orbitRing = null;
-		inSystemScale = 0f;
 		isReady = true;
 	}
 

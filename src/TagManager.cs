@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Name tags: one label per nearby star in starTags, one per body of the current system in
-/// bodyTags. Each call replaces the tags it made before.
+/// bodyTags. Each call replaces the tags it made before. Pressing a tag navigates to its body.
 /// </summary>
 public class TagManager : MonoBehaviour {
 	public static TagManager me;
@@ -40,6 +40,22 @@ public class TagManager : MonoBehaviour {
 		UILabel label = tag.AddComponent<UILabel>();
 		label.text = text;
 		label.bitmapFont = UIManager.selectedFont;
+		UIButtonMessage button = tag.AddComponent<UIButtonMessage>();
+		button.target = me.gameObject;
+		button.functionName = "OnButtonClick";
+	}
+
+	void OnButtonClick(GameObject tag) {
+		Body body = SystemManager.bodies.Find(b => b.name == tag.name);
+		if (body != null && body.planet != null) {
+			GalaxyManager.NavigateTo(body.planet);
+		}
+		else {
+			StarData star = new StarData();
+			star.name = tag.name;
+			star = GalaxyManager.FindStar(star);
+			if (star != null) GalaxyManager.NavigateTo(star);
+		}
 	}
 
 	// Destroy waits for the end of the frame, so the old tags are switched off at once.

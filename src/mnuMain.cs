@@ -40,7 +40,11 @@ public class mnuMain : MonoBehaviour
 			mnuFilter.me.Open ();
 			break;
 		case "btnFlight":
-			UIManager.EnableFlightMode (true);
+			// Flight mode replaces the orbit camera, which must finish any flight between systems.
+			if (GalaxyManager.state == GalaxyState.InSystem)
+			{
+				UIManager.EnableFlightMode (true);
+			}
 			break;
 		case "btnQuit":
 			UIManager.ConfirmQuit (name);
