@@ -30,7 +30,7 @@ public static class Program
 			{
 				Console.WriteLine("Unknown input: " + line);
 			}
-			PlayerLoop.Run(2f);
+			PlayerLoop.Run(3f);
 		}
 		if (!PlayerLoop.hasQuit)
 		{

@@ -16,7 +16,7 @@ public class OrbitCam : MonoBehaviour {
 	public float maxDistance = 20f;
 	public float pinchMultiplier = 1f;
 	// Share of the remaining way covered per fixed step, plus a minimum step so the flight ends.
-	private const float approach = 0.08f;
+	private const float approach = 0.1f;
 	private const float minStep = 0.002f;
 	private const float arrivedDistance = 0.001f;
 
