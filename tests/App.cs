@@ -42,7 +42,7 @@ public static class App
 	/// Puts every static field of the app and the plug-ins back as a new process has it (the engine
 	/// forgets its own in PlayerLoop.Reset).
 	/// </summary>
-	static void ResetStatics()
+	internal static void ResetStatics()
 	{
 		foreach (Type type in typeof(GalaxyManager).Assembly.GetTypes().Concat(typeof(NativeAds).Assembly.GetTypes()))
 		{
