@@ -202,14 +202,15 @@ public class ImportData
 	public static StarClass StrToStarClass(FieldFormat format, string value)
 	{
 		if(value == null || value == string.Empty) return StarClass.Undefined;
-		value = value.ToLower();
+		value = value.Substring(0, 1).ToLower();
 		
-		if(value[0] == 'a') return StarClass.A;
-		if(value[0] == 'b') return StarClass.B;
-		if(value[0] == 'f') return StarClass.F;
-		if(value[0] == 'g') return StarClass.G;
-		if(value[0] == 'k') return StarClass.K;
-		if(value[0] == 'm') return StarClass.M;
+		if(value.Contains("a")) return StarClass.A;
+		if(value.Contains("b")) return StarClass.B;
+		if(value.Contains("f")) return StarClass.F;
+		if(value.Contains("g")) return StarClass.G;
+		if(value.Contains("b")) return StarClass.B;
+		if(value.Contains("k")) return StarClass.K;
+		if(value.Contains("m")) return StarClass.M; 
 		// Never logs an error; anything unmatched becomes Other.
 		return StarClass.Other;
 	}
