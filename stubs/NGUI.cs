@@ -22,7 +22,7 @@ public class UIFont : MonoBehaviour {
 }
 
 public class UIRoot : MonoBehaviour {
-	public int activeHeight = 720;
+	public int activeHeight;
 }
 
 public class UIScrollBar : MonoBehaviour {
@@ -33,20 +33,20 @@ public class UIDragScrollView : MonoBehaviour {
 }
 
 public class UIWrapContent : MonoBehaviour {
-	public int itemSize = 100;
+	public int itemSize;
 	public int minIndex;
 
 	protected virtual void OnMove (UIPanel panel) {
 	}
 }
 
-/// <summary>Sends functionName to target (itself when unset) with the clicked object, as the scene's buttons do.</summary>
+/// <summary>Sends functionName to target with the clicked object, as the scene's buttons do.</summary>
 public class UIButtonMessage : MonoBehaviour {
 	public GameObject target;
 	public string functionName;
 
 	void OnClick () {
-		if (enabled && !string.IsNullOrEmpty(functionName)) (target != null ? target : gameObject).SendMessage(functionName, gameObject);
+		target.SendMessage(functionName, gameObject);
 	}
 }
 

@@ -8,9 +8,7 @@ public static class NativeAds {
 
 	public static void Init (System.Action onReady) {
 		Debug.Log("NativeAds: start the ad network");
-		if (onReady != null) {
-			onReady();
-		}
+		onReady();
 	}
 
 	public static void CacheInterstitial () {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class SoundManager {
 	public static void PlaySFX (string clip, bool loop) {
-		Debug.Log("SoundManager: play " + clip + (loop ? " (looping)" : ""));
+		Debug.Log("SoundManager: play " + clip);
 	}
 
 	public static void PlayConnection (string levelName) {

@@ -8,19 +8,13 @@ using UnityEngine;
 public class SGT_ColourGradient {
 	[Serializable]
 	public class ColourNode {
-		public Color Colour;
 		public float Position;
 	}
 
-	public List<ColourNode> ColourNodes = new List<ColourNode> {
-		new ColourNode { Colour = Color.black, Position = 0f },
-		new ColourNode { Colour = Color.white, Position = 1f }
-	};
+	public List<ColourNode> ColourNodes = new List<ColourNode> { new ColourNode(), new ColourNode { Position = 1f } };
 
-	public ColourNode AddColourNode (Color colour, float position) {
-		ColourNode node = new ColourNode { Colour = colour, Position = position };
-		ColourNodes.Add(node);
-		return node;
+	public void AddColourNode (Color colour, float position) {
+		ColourNodes.Add(new ColourNode { Position = position });
 	}
 
 	public void RemoveColourNode (ColourNode node) {
@@ -52,14 +46,14 @@ public class SGT_Planet : MonoBehaviour {
 public class SGT_GasGiant : MonoBehaviour {
 	public float AtmosphereRadius = 1f;
 	public SGT_ColourGradient AtmosphereLighting = new SGT_ColourGradient();
-	public bool ShadowCasterAutoUpdate = true, Shadow;
+	public bool ShadowCasterAutoUpdate, Shadow;
 	public float ShadowCasterRadius, ShadowCasterWidth;
 	public Texture AtmosphereTextureDay, AtmosphereTextureNight;
 }
 
 public class SGT_Ring : MonoBehaviour {
 	public float RingRadius = 2f, RingWidth = 1f, ShadowWidth = 1f;
-	public Color ShadowPenumbraColour = Color.black;
+	public Color ShadowPenumbraColour;
 }
 
 public class SGT_Corona : MonoBehaviour {
@@ -67,9 +61,9 @@ public class SGT_Corona : MonoBehaviour {
 }
 
 public class SGT_Starfield : MonoBehaviour {
-	public int StarCount = 1000;
-	public float StarRadius = 1000f;
-	public Vector3[] Stars = new Vector3[0];
+	public int StarCount;
+	public float StarRadius;
+	public Vector3[] Stars;
 
 	/// <summary>Lays out StarCount stars at random within StarRadius and returns that radius.</summary>
 	public float Generate () {

@@ -5,24 +5,17 @@ using UnityEngine;
 
 namespace Vectrosity {
 	public enum LineType {
-		Continuous,
 		Discrete,
 	}
 
 	public class VectorLine {
-		public string name;
 		public List<Vector3> points3;
-		public float lineWidth;
-		public LineType lineType;
-		public Color color = Color.white;
+		public Color color;
 		/// <summary>The points as the last Draw3D drew them.</summary>
 		public List<Vector3> drawnPoints = new List<Vector3>();
 
 		public VectorLine(string name, List<Vector3> points, float width, LineType lineType) {
-			this.name = name;
 			points3 = points;
-			lineWidth = width;
-			this.lineType = lineType;
 		}
 
 		public void Draw3D() {

@@ -1,17 +1,15 @@
 // Stand-in for the iTween animation plug-in: ValueTo tweens a number on the engine's simulated clock,
 // sending it to the target's "onUpdate" method each frame and calling "onComplete" at the end.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, easeOutCubic }
+	public enum EaseType { easeOutCubic }
 
 	static List<iTween> tweens = new List<iTween>();
 	string tweenName, onUpdate, onComplete;
 	float from, to, time, elapsed;
-	EaseType easeType;
 
 	public static Hashtable Hash (params object[] args) {
 		Hashtable hash = new Hashtable(args.Length / 2);
@@ -19,17 +17,15 @@ public class iTween : MonoBehaviour {
 		return hash;
 	}
 
-	/// <summary>Keys as in iTween, in any case: name, from, to, time (1 s by default), easeType, onUpdate, onComplete.</summary>
+	/// <summary>Keys as the app gives them: name, from, to, time, onUpdate, onComplete; the ease is always easeOutCubic.</summary>
 	public static void ValueTo (GameObject target, Hashtable args) {
-		args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
 		iTween tween = target.AddComponent<iTween>();
-		tween.tweenName = args["name"] as string;
-		tween.from = Convert.ToSingle(args["from"]);
-		tween.to = Convert.ToSingle(args["to"]);
-		tween.time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
-		tween.easeType = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
-		tween.onUpdate = args["onupdate"] as string;
-		tween.onComplete = args["oncomplete"] as string;
+		tween.tweenName = (string)args["name"];
+		tween.from = (float)args["from"];
+		tween.to = (float)args["to"];
+		tween.time = (float)args["time"];
+		tween.onUpdate = (string)args["onUpdate"];
+		tween.onComplete = (string)args["onComplete"];
 		tweens.RemoveAll(t => t == null);
 		tweens.Add(tween);
 	}
@@ -49,10 +45,10 @@ public class iTween : MonoBehaviour {
 		elapsed += Time.deltaTime;
 		bool done = elapsed >= time - 0.0001f;
 		float t = done ? 1f : elapsed / time;
-		if (easeType == EaseType.easeOutCubic) t = (t - 1f) * (t - 1f) * (t - 1f) + 1f;
-		if (onUpdate != null) gameObject.SendMessage(onUpdate, from + (to - from) * t);
+		t = (t - 1f) * (t - 1f) * (t - 1f) + 1f;
+		gameObject.SendMessage(onUpdate, from + (to - from) * t);
 		if (!done) return;
 		Stop();
-		if (onComplete != null) gameObject.SendMessage(onComplete);
+		gameObject.SendMessage(onComplete);
 	}
 }

@@ -14,15 +14,6 @@ namespace UnityEngine {
 	}
 
 	public class Texture : Object {
-		public int width { get; protected set; }
-		public int height { get; protected set; }
-	}
-
-	public class Texture2D : Texture {
-		public Texture2D(int width, int height) {
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public class Material : Object {
@@ -40,24 +31,15 @@ namespace UnityEngine {
 		}
 
 		public Texture mainTexture {
-			get { return Get("_MainTex") as Texture; }
+			get {
+				object value;
+				return properties.TryGetValue("_MainTex", out value) ? (Texture)value : null;
+			}
 			set { properties["_MainTex"] = value; }
 		}
 
-		public Color color {
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
-		object Get(string property) {
-			object value;
-			return properties.TryGetValue(property, out value) ? value : null;
-		}
-
 		public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
-		public float GetFloat(string propertyName) { return Get(propertyName) is float ? (float)Get(propertyName) : 0f; }
 		public void SetColor(string propertyName, Color color) { properties[propertyName] = color; }
-		public Color GetColor(string propertyName) { return Get(propertyName) is Color ? (Color)Get(propertyName) : new Color(); }
 	}
 
 	public class Mesh : Object {
@@ -75,8 +57,7 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		static readonly string[] textExtensions = { ".txt", ".csv", ".xml", ".json", ".bytes" };
-		static readonly string[] imageExtensions = { ".png", ".jpg" };
+		static readonly string[] textExtensions = { ".txt", ".csv" };
 		internal static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		// Null when no file of that name is there; the same asset for the same path.
@@ -87,9 +68,7 @@ namespace UnityEngine {
 			foreach (string extension in textExtensions) {
 				if (asset == null && File.Exists(file + extension)) asset = new TextAsset(File.ReadAllText(file + extension));
 			}
-			foreach (string extension in imageExtensions) {
-				if (asset == null && File.Exists(file + extension)) asset = new Texture2D(0, 0);
-			}
+			if (asset == null && File.Exists(file + ".png")) asset = new Texture();
 			if (asset != null) {
 				asset.name = Path.GetFileName(path);
 				loaded[path] = asset;

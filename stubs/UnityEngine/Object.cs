@@ -44,21 +44,17 @@ namespace UnityEngine {
 			if (obj && !(obj is Transform)) PlayerLoop.destroyQueue.Add(obj);
 		}
 
+		// A GameObject, or a component's GameObject, with its children and components.
 		public static Object Instantiate(Object original) {
-			if (original is GameObject || original is Component) {
-				GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
-				Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-				GameObject clone = CloneTree(source, map);
-				clone.name = source.name + "(Clone)";
-				foreach (object copy in new List<object>(map.Values)) {
-					if (copy is Component && !(copy is Transform)) CopyFields(copy, map, 0);
-				}
-				if (clone.activeSelf) clone.Activate();
-				return (Object)map[original];
+			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
+			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			GameObject clone = CloneTree(source, map);
+			clone.name = source.name + "(Clone)";
+			foreach (object copy in new List<object>(map.Values)) {
+				if (copy is Component && !(copy is Transform)) CopyFields(copy, map, 0);
 			}
-			Object asset = original is Material ? new Material((Material)original) : (Object)original.MemberwiseClone();
-			asset.name = original.name + "(Clone)";
-			return asset;
+			if (clone.activeSelf) clone.Activate();
+			return (Object)map[original];
 		}
 
 		static GameObject CloneTree(GameObject source, Dictionary<object, object> map) {
@@ -219,14 +215,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public T[] GetComponents<T>() where T : Component {
-			List<T> found = new List<T>();
-			foreach (Component c in components) {
-				if (c is T) found.Add((T)c);
-			}
-			return found.ToArray();
-		}
-
 		// Depth first, this object first; only objects active in the hierarchy, as in Unity 4.
 		public T GetComponentInChildren<T>() where T : Component {
 			if (!activeInHierarchy) return null;
@@ -264,14 +252,6 @@ namespace UnityEngine {
 
 		public T GetComponentInChildren<T>() where T : Component {
 			return gameObject.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponents<T>() where T : Component {
-			return gameObject.GetComponents<T>();
-		}
-
-		public void SendMessage(string methodName, object value = null) {
-			gameObject.SendMessage(methodName, value);
 		}
 
 		public void SendMessageUpwards(string methodName, object value = null) {

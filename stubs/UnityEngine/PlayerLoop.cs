@@ -81,14 +81,13 @@ namespace UnityEngine {
 			SendToRunning("Update");
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) c.done = true;
-				else if (c.frame != frame && c.due) c.Advance();
+				else if (c.frame != frame && !c.done) c.Advance();
 			}
 			coroutines.RemoveAll(c => c.done);
 			foreach (Invocation i in invokes.ToArray()) {
 				if (!i.owner) invokes.Remove(i);
 				else if (i.due <= Time.time && i.owner.gameObject.activeInHierarchy && invokes.Contains(i)) {
-					if (i.rate > 0f) i.due += i.rate;
-					else invokes.Remove(i);
+					i.due += i.rate;
 					Send(i.owner, i.method);
 				}
 			}

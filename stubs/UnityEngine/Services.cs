@@ -62,7 +62,6 @@ namespace UnityEngine {
 				if (f.Length != 3) continue;
 				string key = Unescape(f[1]), value = Unescape(f[2]);
 				if (f[0] == "i") prefs[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (f[0] == "f") prefs[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				else prefs[key] = value;
 			}
 			return prefs;
@@ -74,21 +73,15 @@ namespace UnityEngine {
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
+		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Prefs()[key] = value; }
-		public static void SetFloat(string key, float value) { Prefs()[key] = value; }
 		public static void SetString(string key, string value) { Prefs()[key] = value; }
-
-		public static bool HasKey(string key) {
-			return Prefs().ContainsKey(key);
-		}
 
 		public static void Save() {
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<string, object> pair in Prefs()) {
-				string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-				string value = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+				string type = pair.Value is int ? "i" : "s";
+				string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
 				text.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
 			File.WriteAllText(path, text.ToString());
@@ -130,13 +123,10 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow
+		Escape = 27
 	}
 
 	public enum TextAlignment {
-		Left, Center, Right
+		Center
 	}
 }

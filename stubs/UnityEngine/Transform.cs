@@ -49,13 +49,7 @@ namespace UnityEngine {
 		}
 
 		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		// Approximate, as in Unity: the scales multiplied, ignoring rotation.
@@ -73,19 +67,6 @@ namespace UnityEngine {
 
 		public Transform GetChild(int index) {
 			return children[index];
-		}
-
-		public Transform Find(string name) {
-			Transform found = this;
-			foreach (string part in name.Split('/')) {
-				Transform next = null;
-				foreach (Transform child in found.children) {
-					if (next == null && child.name == part) next = child;
-				}
-				if (next == null) return null;
-				found = next;
-			}
-			return found;
 		}
 
 		public IEnumerator GetEnumerator() {
@@ -109,15 +90,6 @@ namespace UnityEngine {
 		// The old form: about an axis through the object's own position, the angle in radians.
 		public void RotateAround(Vector3 axis, float angle) {
 			rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation;
-		}
-
-		public void LookAt(Transform target) {
-			LookAt(target.position);
-		}
-
-		public void LookAt(Vector3 worldPosition) {
-			Vector3 direction = worldPosition - position;
-			if (direction.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(direction, Vector3.up);
 		}
 	}
 }
