@@ -84,7 +84,12 @@ public static partial class Scene
 		BuildUIButton("btnES", language.gameObject, language.labels, "lblSpanish");
 
 		mnuFeed feed = BuildUIWindow<mnuFeed>("mnuFeed", ui, true, "lblNews");
-		feed.grid = New("Grid", feed.gameObject);
+		UIPanel list = Add<UIPanel>("FeedList", feed.gameObject);
+		feed.panels.Add(list);
+		feed.grid = New("Grid", list.gameObject);
+		CustomUIWrapContent wrap = feed.grid.AddComponent<CustomUIWrapContent>();
+		wrap.itemSize = 120;
+		wrap.mScrollBar = Add<UIScrollBar>("barFeed", feed.gameObject);
 		feed.template = Add<FeedItem>("FeedItem", feed.gameObject);
 		GameObject row = feed.template.gameObject;
 		feed.template.txtHeading = Add<UILabel>("txtHeading", row);

@@ -8,7 +8,6 @@ public class mnuFeed : Window
 {
 	public FeedItem template;
 	public GameObject grid;
-	public float rowHeight = 120f;
 
 	private List<FeedItem> items = new List<FeedItem> ();
 
@@ -31,12 +30,14 @@ public class mnuFeed : Window
 		}
 		items.Clear ();
 		List<FeedData> feedData = NativeAPI.spaceFeed.feedData;
+		UIWrapContent wrap = grid.GetComponent<UIWrapContent> ();
+		wrap.minIndex = 1 - feedData.Count;
 		for (int i = 0; i < feedData.Count; i++)
 		{
 			GameObject row = (GameObject)Instantiate (template.gameObject);
 			row.name = "FeedItem" + i;
 			row.transform.parent = grid.transform;
-			row.transform.localPosition = new Vector3 (0f, -i * rowHeight, 0f);
+			row.transform.localPosition = new Vector3 (0f, -i * wrap.itemSize, 0f);
 			FeedItem item = row.GetComponent<FeedItem> ();
 			item.Set (feedData [i]);
 			row.GetComponentInChildren<UIButtonMessage> ().gameObject.name = "btnRead" + i;

@@ -32,9 +32,23 @@ public class UIScrollBar : MonoBehaviour {
 public class UIDragScrollView : MonoBehaviour {
 }
 
+/// <summary>Reports each move of the panel above it (a drag scrolls it) to OnMove, as NGUI's clip move does.</summary>
 public class UIWrapContent : MonoBehaviour {
 	public int itemSize;
 	public int minIndex;
+	UIPanel mPanel;
+	Vector3 mLast;
+
+	void Start () {
+		for (Transform t = transform; mPanel == null; t = t.parent) mPanel = t.GetComponent<UIPanel>();
+		mLast = mPanel.transform.localPosition;
+	}
+
+	void Update () {
+		if (mPanel.transform.localPosition == mLast) return;
+		mLast = mPanel.transform.localPosition;
+		OnMove(mPanel);
+	}
 
 	protected virtual void OnMove (UIPanel panel) {
 	}

@@ -39,6 +39,21 @@ public class NavigationTests
 	}
 
 	[Fact]
+	public void TheStarsCoronaIsLaidAnewAndSpins()
+	{
+		App.Start();
+		GalaxyManager.NavigateTo(GalaxyManager.solSystem);
+		Fly();
+		Body sun = SystemManager.starBodies[GalaxyManager.solSystem.stars[0]];
+		CustomCorona corona = sun.GetComponent<CustomCorona>();
+		Assert.Equal(corona.coronaCount, corona.corona.transform.childCount);
+		Assert.Equal("corona0", corona.corona.transform.GetChild(0).name);
+		Vector3 facing = sun.transform.rotation * Vector3.forward;
+		PlayerLoop.Step();
+		Assert.NotEqual(facing, sun.transform.rotation * Vector3.forward);
+	}
+
+	[Fact]
 	public void NavigationGoesIntoSolToEarthAndBackOutToTheStarfield()
 	{
 		App.Start();

@@ -130,7 +130,7 @@ public class WindowTests
 		PlayerLoop.Run(0.3f);
 		Assert.True(PlayerLoop.Click("btnMsg2"));
 		Assert.Equal(2, calls);
-		Assert.Equal(1, Regex.Matches(App.log.ToString(), "OpenURL: market").Count);
+		Assert.Single(Regex.Matches(App.log.ToString(), "OpenURL: market"));
 	}
 
 	[Fact]
@@ -215,6 +215,23 @@ public class WindowTests
 		Assert.True(PlayerLoop.Click("btnRead1"));
 		Assert.True(App.Logged("OpenURL: https://example.org/space/five-planets"));
 		Assert.False(App.Logged("OpenURL: https://example.org/space/rocky-planet"));
+	}
+
+	[Fact]
+	public void TheFeedsScrollbarFollowsTheTopRowOfItsList()
+	{
+		Start();
+		UIScrollBar bar = mnuFeed.me.GetComponentInChildren<UIScrollBar>();
+		Transform list = mnuFeed.me.grid.transform.parent;
+		list.localPosition = new Vector3(0f, 130f, 0f);
+		PlayerLoop.Step();
+		Assert.Equal(0.5f, bar.value);
+		list.localPosition = new Vector3(0f, 250f, 0f);
+		PlayerLoop.Step();
+		Assert.Equal(1f, bar.value);
+		list.localPosition = new Vector3(0f, -40f, 0f);
+		PlayerLoop.Step();
+		Assert.Equal(0f, bar.value);
 	}
 
 	[Fact]
