@@ -19,7 +19,7 @@ public class NativeAPI : MonoBehaviour {
 	public static event Action onReady;
 	public static SpaceFeed spaceFeed = new SpaceFeed();
 	public static MoreApps moreApps = new MoreApps();
-	public static string urlSpaceTwitter = "https://twitter.com/ralvevelspace";
+	public static string urlSpaceTwitter = "https://twitter.com/search?q=exoplanets";
 
 	private static readonly HttpClient http = new HttpClient() { Timeout = TimeSpan.FromSeconds(10) };
 

@@ -189,12 +189,12 @@ public class StartupTests
 		Assert.False(App.Logged("OpenURL"));
 		PlayerLoop.Click("btnMsg1");
 		Assert.True(App.Logged("Analytics: click Rate from mnuToolOptions"));
-		Assert.True(App.Logged("OpenURL: market://details?id=org.ralvevel.exoplanetexplorer"));
+		Assert.True(App.Logged("OpenURL: market://details?id=" + BundleInfo.bundleIdentifier));
 
 		NativeAPI.me.target = NativeAPITarget.Amazon;
 		PlayerLoop.Click("btnRate");
 		PlayerLoop.Click("btnMsg1");
-		Assert.True(App.Logged("OpenURL: amzn://apps/android?p=org.ralvevel.exoplanetexplorer"));
+		Assert.True(App.Logged("OpenURL: amzn://apps/android?p=" + BundleInfo.bundleIdentifier));
 	}
 
 	[Fact]
@@ -211,7 +211,7 @@ public class StartupTests
 		NativeAPI.moreApps = new MoreApps();
 		PlayerLoop.Click("btnMoreApps");
 		Assert.False(mnuMoreApps.me.gameObject.activeSelf);
-		Assert.True(App.Logged("OpenURL: market://search?q=pub:ralvevel"));
+		Assert.True(App.Logged("OpenURL: market://search?q=pub:" + BundleInfo.bundleIdentifier.Split('.')[1]));
 	}
 
 	[Fact]
