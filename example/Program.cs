@@ -1,7 +1,8 @@
 // The start: does the host's part and no more. It switches on the scene, runs the player loop and
 // delivers each line of standard input: a KeyCode name presses that key, "click NAME" presses and
-// clicks the active GameObject of that name.
+// clicks the active GameObject of that name. Nothing is drawn: the open windows are printed instead.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Program
@@ -10,6 +11,7 @@ public static class Program
 	{
 		Scene.Build().SetActive(true);
 		PlayerLoop.Run(6f);
+		ShowWindows();
 		string line;
 		while (!PlayerLoop.hasQuit && (line = Console.ReadLine()) != null)
 		{
@@ -31,6 +33,7 @@ public static class Program
 				Console.WriteLine("Unknown input: " + line);
 			}
 			PlayerLoop.Run(3f);
+			ShowWindows();
 		}
 		if (!PlayerLoop.hasQuit)
 		{
@@ -38,5 +41,23 @@ public static class Program
 			PlayerLoop.Quit();
 		}
 		return 0;
+	}
+
+	static string shown = string.Empty;
+
+	// What the player would see: the open windows, bottom to top, printed when they change.
+	static void ShowWindows()
+	{
+		List<string> names = new List<string>();
+		foreach (UIPanel panel in UIManager.me.activePanels)
+		{
+			names.Add(panel.name);
+		}
+		string open = names.Count > 0 ? string.Join(", ", names) : "none";
+		if (open != shown)
+		{
+			Console.WriteLine("Windows open: " + open);
+		}
+		shown = open;
 	}
 }

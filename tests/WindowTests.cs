@@ -57,9 +57,15 @@ public class WindowTests
 	[Fact]
 	public void DialogsStackInBandsOfTenAndEscapeClosesOnlyTheTopCancellableOne()
 	{
-		Start();
+		App.Start();
 		UIPanel blocker = UIManager.me.touchBlocker;
 		Assert.Equal(2, mnuFeed.me.panels[0].depth);
+		Assert.Equal(12, mnuLanguage.me.panels[0].depth);
+		Assert.Equal(11, blocker.depth);
+		// The language window, made before the feed, stands over it: one Escape closes it alone.
+		Escape();
+		Assert.False(mnuLanguage.me.gameObject.activeSelf);
+		Assert.True(mnuFeed.me.gameObject.activeSelf);
 		Assert.Equal(1, blocker.depth);
 		PlayerLoop.Click("btnStats");
 		Assert.Equal(12, mnuStats.me.panels[0].depth);

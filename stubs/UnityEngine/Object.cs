@@ -280,6 +280,7 @@ namespace UnityEngine {
 			}
 			if (enabledField && !live && !destroyed && gameObject.activeInHierarchy) {
 				live = true;
+				PlayerLoop.running.Add(this);
 				PlayerLoop.Send(this, "OnEnable");
 				if (!started) PlayerLoop.pendingStarts.Add(this);
 			}
@@ -288,6 +289,7 @@ namespace UnityEngine {
 		internal void Sleep() {
 			if (!live) return;
 			live = false;
+			PlayerLoop.running.Remove(this);
 			PlayerLoop.Send(this, "OnDisable");
 		}
 	}

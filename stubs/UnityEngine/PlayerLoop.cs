@@ -16,6 +16,7 @@ namespace UnityEngine {
 		const double frameTime = 1.0 / 30.0;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Behaviour> pendingStarts = new List<Behaviour>();
+		internal static List<Behaviour> running = new List<Behaviour>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Object> destroyQueue = new List<Object>();
@@ -34,6 +35,7 @@ namespace UnityEngine {
 			}
 			objects.Clear();
 			pendingStarts.Clear();
+			running.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			destroyQueue.Clear();
@@ -99,17 +101,11 @@ namespace UnityEngine {
 			keysUp.Clear();
 		}
 
-		// Every behaviour that is enabled, on an active object and started, in creation order.
+		// Every behaviour that is enabled, on an active object and started, in the order they were last
+		// enabled: a window opened over another is updated after it.
 		static void SendToRunning(string message) {
-			List<Behaviour> running = new List<Behaviour>();
-			foreach (GameObject go in objects) {
-				foreach (Component c in go.components) {
-					Behaviour b = c as MonoBehaviour;
-					if (b != null && b.live && b.started && Find(b.GetType(), message) != null) running.Add(b);
-				}
-			}
-			foreach (Behaviour b in running) {
-				if (b.live && !b.destroyed) Send(b, message);
+			foreach (Behaviour b in running.ToArray()) {
+				if (b.live && b.started && !b.destroyed) Send(b, message);
 			}
 		}
 
