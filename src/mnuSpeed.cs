@@ -9,11 +9,9 @@ public static class mnuSpeed {
 		{ SimSpeed.Realtime, 1 },
 	};
 
-	public static SimSpeed speed = SimSpeed.Realtime;
 	public static double secsPerSec = 1;
 
 	public static void SetSpeed(SimSpeed speed) {
-		mnuSpeed.speed = speed;
 		secsPerSec = secsPerSecOf[speed];
 	}
 }
