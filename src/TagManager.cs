@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Name tags: one label per nearby star in starTags, one per body of the current system in
-/// bodyTags. Each call replaces the tags it made before. Pressing a tag navigates to its body.
+/// bodyTags. Each call replaces the tags it made before. Pressing a star tag navigates to its
+/// star's system, a body tag to its body.
 /// </summary>
 public class TagManager : MonoBehaviour {
 	public static TagManager me;
@@ -46,16 +47,17 @@ public class TagManager : MonoBehaviour {
 	}
 
 	void OnButtonClick(GameObject tag) {
-		Body body = SystemManager.bodies.Find(b => b.name == tag.name);
-		if (body != null && body.planet != null) {
-			GalaxyManager.NavigateTo(body.planet);
-		}
-		else {
+		if (tag.transform.parent == starTags.transform) {
 			StarData star = new StarData();
 			star.name = tag.name;
 			star = GalaxyManager.FindStar(star);
-			if (star != null) GalaxyManager.NavigateTo(star);
+			if (star != null) GalaxyManager.NavigateTo(star.system);
+			return;
 		}
+		Body body = SystemManager.bodies.Find(b => b.name == tag.name);
+		if (body == null) return;
+		if (body.planet != null) GalaxyManager.NavigateTo(body.planet);
+		else GalaxyManager.NavigateTo(body.star);
 	}
 
 	// Destroy waits for the end of the frame, so the old tags are switched off at once.

@@ -191,11 +191,14 @@ public class NavigationTests
 	}
 
 	[Fact]
-	public void PressingATagNavigatesToItsBodyOrStar()
+	public void PressingATagNavigatesToItsBodyOrStarsSystem()
 	{
 		App.Start();
-		GalaxyManager.NavigateTo(GalaxyManager.solSystem);
+		Assert.Equal(GalaxyState.Starfield, GalaxyManager.state);
+		Assert.True(PlayerLoop.Click("Sol"));
 		Fly();
+		Assert.Equal(GalaxyState.ArrivedAtSystem, GalaxyManager.state);
+		Assert.True(TagManager.me.bodyTags.activeSelf);
 		Assert.True(PlayerLoop.Click("Earth"));
 		Fly();
 		Assert.Equal(GalaxyState.InSystem, GalaxyManager.state);
