@@ -1,6 +1,7 @@
 // The start: does the host's part and no more. It switches on the scene, runs the player loop and
 // delivers each line of standard input: a KeyCode name presses that key, "click NAME" presses and
-// clicks the active GameObject of that name. Nothing is drawn: the open windows are printed instead.
+// clicks the active GameObject of that name, "scroll N" turns the scroll wheel by N. Nothing is
+// drawn: the open windows are printed instead.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,12 +18,17 @@ public static class Program
 		{
 			line = line.Trim();
 			KeyCode key;
+			float amount;
 			if (line.StartsWith("click "))
 			{
 				if (!PlayerLoop.Click(line.Substring(6).Trim()))
 				{
 					Console.WriteLine("No active object named " + line.Substring(6).Trim());
 				}
+			}
+			else if (line.StartsWith("scroll ") && float.TryParse(line.Substring(7), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out amount))
+			{
+				PlayerLoop.Scroll(amount);
 			}
 			else if (Enum.TryParse(line, out key))
 			{

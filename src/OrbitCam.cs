@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The orbit camera: its transform is the pivot, camAxis turns around it and cam looks at the pivot
 /// from distance behind camAxis. A target flight moves the pivot and the distance a share of the
-/// way on every fixed step, then the pivot follows the target.
+/// way on every fixed step, then the pivot follows the target and the scroll wheel, times
+/// pinchMultiplier, zooms the distance between the min and max of the last SetTarget.
 /// </summary>
 public class OrbitCam : MonoBehaviour {
 	public static OrbitCam me;
@@ -63,6 +64,7 @@ public class OrbitCam : MonoBehaviour {
 		if (me.camDstObject == null) return;
 		Vector3 target = me.camDstObject.transform.position;
 		if (!me.travelling) {
+			me.distance = Mathf.Clamp(me.distance - Input.GetAxis("Mouse ScrollWheel") * me.pinchMultiplier, me.minDistance, me.maxDistance);
 			me.Place(target);
 			return;
 		}

@@ -210,6 +210,36 @@ public class NavigationTests
 		Assert.Same(System("Gliese 581"), GalaxyManager.currentSystem);
 	}
 
+	// Turns the scroll wheel and returns how much nearer the camera came to the pivot. Three frames
+	// keep the loop's fixed steps in the same phase as Fly's.
+	static float Scroll(float amount)
+	{
+		Transform cam = OrbitCam.me.cam.transform, pivot = OrbitCam.me.transform;
+		float before = Vector3.Distance(cam.position, pivot.position);
+		PlayerLoop.Scroll(amount);
+		PlayerLoop.Run(0.1f);
+		return before - Vector3.Distance(cam.position, pivot.position);
+	}
+
+	[Fact]
+	public void TheScrollWheelZoomsBetweenTheFlightsMinAndMaxAndInsideASystemByPinchMultiplier()
+	{
+		App.Start();
+		GalaxyManager.NavigateTo(GalaxyManager.solSystem);
+		Fly();
+		float nearer = Scroll(0.01f);
+		Assert.True(nearer > 0f);
+		Scroll(-50f);
+		Assert.Equal(20f, Vector3.Distance(OrbitCam.me.cam.transform.position, OrbitCam.me.transform.position), 3);
+		Scroll(50f);
+		Assert.Equal(2f, Vector3.Distance(OrbitCam.me.cam.transform.position, OrbitCam.me.transform.position), 3);
+
+		GalaxyManager.NavigateTo(Planet("Earth"));
+		Fly();
+		Assert.Equal(100f, OrbitCam.me.pinchMultiplier);
+		Assert.Equal(nearer * 100f, Scroll(0.01f), 2);
+	}
+
 	[Fact]
 	public void FlightModeInsideASystemHidesTheMenusAndTheLeftStickMovesTheCamera()
 	{

@@ -22,6 +22,8 @@ namespace UnityEngine {
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
+		internal static float scroll;
+		static float scrollPressed;
 		internal static int frame;
 		static double fixedTime;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -41,6 +43,7 @@ namespace UnityEngine {
 			destroyQueue.Clear();
 			keysUp.Clear();
 			keysPressed.Clear();
+			scroll = scrollPressed = 0f;
 			Resources.loaded.Clear();
 			frame = 0;
 			fixedTime = 0.0;
@@ -58,12 +61,18 @@ namespace UnityEngine {
 			keysPressed.Add(key);
 		}
 
+		public static void Scroll(float amount) {
+			scrollPressed += amount;
+		}
+
 		public static void Step() {
 			frame++;
 			double now = frame * frameTime;
 			Time.time = (float)now;
 			keysUp = keysPressed;
 			keysPressed = new HashSet<KeyCode>();
+			scroll = scrollPressed;
+			scrollPressed = 0f;
 			while (pendingStarts.Count > 0) {
 				List<Behaviour> starting = pendingStarts;
 				pendingStarts = new List<Behaviour>();
@@ -99,6 +108,7 @@ namespace UnityEngine {
 				foreach (Object o in dying) DestroyNow(o);
 			}
 			keysUp.Clear();
+			scroll = 0f;
 		}
 
 		// Every behaviour that is enabled, on an active object and started, in the order they were last

@@ -120,6 +120,11 @@ namespace UnityEngine {
 		public static bool GetKeyUp(KeyCode key) {
 			return PlayerLoop.keysUp.Contains(key);
 		}
+
+		// The scroll wheel's move that the host delivered for this frame; no other axis is read.
+		public static float GetAxis(string axisName) {
+			return axisName == "Mouse ScrollWheel" ? PlayerLoop.scroll : 0f;
+		}
 	}
 
 	public enum KeyCode {
