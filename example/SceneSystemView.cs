@@ -17,7 +17,6 @@ public static partial class Scene
 
 		// Large enough to hold every catalogue star's pos3D (parsecs / 100).
 		starfield = Add<SGT_Starfield>("Starfield", root);
-		starfield.StarCount = 1000;
 		starfield.StarRadius = 100f;
 		target1 = New("StarfieldTarget1", root);
 		target2 = New("StarfieldTarget2", root);

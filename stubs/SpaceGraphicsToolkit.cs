@@ -61,14 +61,10 @@ public class SGT_Corona : MonoBehaviour {
 }
 
 public class SGT_Starfield : MonoBehaviour {
-	public int StarCount;
 	public float StarRadius;
-	public Vector3[] Stars;
 
-	/// <summary>Lays out StarCount stars at random within StarRadius and returns that radius.</summary>
+	/// <summary>Returns the half-size of the field, StarRadius; it lays out nothing.</summary>
 	public float Generate () {
-		Stars = new Vector3[StarCount];
-		for (int i = 0; i < StarCount; i++) Stars[i] = UnityEngine.Random.rotation * Vector3.forward * UnityEngine.Random.Range(0f, StarRadius);
 		return StarRadius;
 	}
 }

@@ -164,6 +164,31 @@ public class NavigationTests
 	}
 
 	[Fact]
+	public void TexturesAreSDWhenTheVersionIsSDOrHDTexturesAreOffAndHDOtherwise()
+	{
+		App.Start();
+		GalaxyManager.NavigateTo(GalaxyManager.solSystem);
+		Fly();
+		SGT_Planet earth = SystemManager.planetBodies[Planet("Earth")].GetComponent<SGT_Planet>();
+		Material sun = SystemManager.starBodies[GalaxyManager.solSystem.stars[0]].GetComponent<MeshRenderer>().sharedMaterial;
+		Func<string> textures = () => earth.SurfaceTextureDay.GetTexture2D(0).name + " " + sun.mainTexture.name;
+		Assert.Equal("Earth StarG", textures());
+
+		Settings.me.hdTextures = true;
+		Settings.me.Apply(false);
+		Assert.Equal("EarthHD StarGHD", textures());
+		NativeAPI.me.versionType = NativeAPIVersionType.SD;
+		Settings.me.Apply(false);
+		Assert.Equal("Earth StarG", textures());
+		NativeAPI.me.versionType = NativeAPIVersionType.IAP;
+		Settings.me.Apply(false);
+		Assert.Equal("EarthHD StarGHD", textures());
+		Settings.me.hdTextures = false;
+		Settings.me.Apply(false);
+		Assert.Equal("Earth StarG", textures());
+	}
+
+	[Fact]
 	public void TheTagsAreTheFortyStarsNearestTheCurrentSystem()
 	{
 		App.Start();

@@ -166,19 +166,19 @@ public class StartupTests
 		Assert.True(mnuMsg.me.gameObject.activeSelf);
 		PlayerLoop.Click("btnMsg1");
 		Assert.True(App.Logged("Analytics: click Share from mnuToolOptions"));
-		Assert.True(App.Logged("Share sheet (EN): Share with your friends! | Fly to the planets of other stars in 3D"));
+		// The server lists only the maker's other apps.
+		Assert.True(App.Logged("Share sheet (EN): Share with your friends! | Explore the planets found around other stars"));
 
-		// The list has no Spanish description of this app.
+		MoreApps_App self = new MoreApps_App() { id = BundleInfo.bundleIdentifier, name = "This app" };
+		self.description["en"] = "Fly to the planets of other stars in 3D.";
+		NativeAPI.moreApps.apps.Add(self);
+		UIManager.ShareApp("test");
+		Assert.True(App.Logged("Share sheet (EN): Share with your friends! | Fly to the planets of other stars in 3D."));
+
+		// It has no Spanish description.
 		PlayerLoop.Click("btnES");
 		UIManager.ShareApp("test");
 		Assert.True(App.Logged("Share sheet (ES): Share with your friends! | ¡Explora los planetas"));
-
-		// Nor anything about this app when the list lacks it.
-		Settings.language = "EN";
-		UIManager.SetLanguage();
-		NativeAPI.moreApps.apps.RemoveAll(a => a.id == BundleInfo.bundleIdentifier);
-		UIManager.ShareApp("test");
-		Assert.True(App.Logged("Share sheet (EN): Share with your friends! | Explore the planets found around other stars"));
 	}
 
 	[Fact]
@@ -204,7 +204,7 @@ public class StartupTests
 		PlayerLoop.Click("btnMoreApps");
 		Assert.True(App.Logged("Analytics: click MoreApps from mnuToolOptions"));
 		Assert.True(mnuMoreApps.me.gameObject.activeSelf);
-		Assert.Equal("This app\nMoon Atlas", mnuMoreApps.me.txtApps.text);
+		Assert.Equal("Moon Atlas\nComet Tracker", mnuMoreApps.me.txtApps.text);
 		PlayerLoop.Click("btnCloseMoreApps");
 		PlayerLoop.Run(1f);
 

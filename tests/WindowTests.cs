@@ -108,7 +108,7 @@ public class WindowTests
 	}
 
 	[Fact]
-	public void ConfirmQuitShowsTranslatedTextsAndQuitSilencesAndEnds()
+	public void ConfirmQuitShowsTranslatedTextsAndQuitSilencesAndEndsAndRateOpensTheRatingPageAndEnds()
 	{
 		Start();
 		PlayerLoop.Click("btnQuit");
@@ -119,6 +119,12 @@ public class WindowTests
 		Assert.False(PlayerLoop.hasQuit);
 		PlayerLoop.Click("btnMsg1");
 		Assert.True(App.Logged("SoundManager: volume 0"));
+		Assert.True(PlayerLoop.hasQuit);
+
+		Start();
+		PlayerLoop.Click("btnQuit");
+		PlayerLoop.Click("btnMsg2");
+		Assert.True(App.Logged("OpenURL: market://details?id=" + BundleInfo.bundleIdentifier));
 		Assert.True(PlayerLoop.hasQuit);
 	}
 
