@@ -235,15 +235,19 @@ public class NavigationTests
 		Assert.Same(System("Gliese 581"), GalaxyManager.currentSystem);
 	}
 
+	static float CamDistance()
+	{
+		return Vector3.Distance(OrbitCam.me.cam.transform.position, OrbitCam.me.transform.position);
+	}
+
 	// Turns the scroll wheel and returns how much nearer the camera came to the pivot. Three frames
 	// keep the loop's fixed steps in the same phase as Fly's.
 	static float Scroll(float amount)
 	{
-		Transform cam = OrbitCam.me.cam.transform, pivot = OrbitCam.me.transform;
-		float before = Vector3.Distance(cam.position, pivot.position);
+		float before = CamDistance();
 		PlayerLoop.Scroll(amount);
 		PlayerLoop.Run(0.1f);
-		return before - Vector3.Distance(cam.position, pivot.position);
+		return before - CamDistance();
 	}
 
 	[Fact]
@@ -255,9 +259,9 @@ public class NavigationTests
 		float nearer = Scroll(0.01f);
 		Assert.True(nearer > 0f);
 		Scroll(-50f);
-		Assert.Equal(20f, Vector3.Distance(OrbitCam.me.cam.transform.position, OrbitCam.me.transform.position), 3);
+		Assert.Equal(20f, CamDistance(), 3);
 		Scroll(50f);
-		Assert.Equal(2f, Vector3.Distance(OrbitCam.me.cam.transform.position, OrbitCam.me.transform.position), 3);
+		Assert.Equal(2f, CamDistance(), 3);
 
 		GalaxyManager.NavigateTo(Planet("Earth"));
 		Fly();
