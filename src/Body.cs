@@ -40,7 +40,7 @@ public class Body : MonoBehaviour {
 
 	public float angularSize;
 
-	private bool sgtRingShow = true;
+	private bool sgtRingShow = false;
 
 	public float habZoneMin;
 	public float habZoneMax;
@@ -433,6 +433,7 @@ public class Body : MonoBehaviour {
 	{
 		if (this.objZone != null)
 		{
+			GameObject.Destroy(this.objZone.GetComponent<MeshFilter>().sharedMesh);
             GameObject.Destroy(this.objZone);
 			this.objZone = null;
 		}

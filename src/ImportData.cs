@@ -37,9 +37,8 @@ public class ImportData
 		
 		try
 		{
-			// float.Parse follows the current culture, so the decimal separator it accepts depends
-			// on the machine's locale.
-			float num = float.Parse(value);
+			// The catalogue's decimal separator is a dot, whatever the machine's locale.
+			float num = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 			switch(format.units) 
 			{
 			case ImportUnits.PC: return num;
@@ -63,7 +62,7 @@ public class ImportData
 		try
 		{
 			// Parsed as float and then truncated, so "2012.7" gives 2012 and "-1.9" gives -1.
-			return (int)float.Parse(value);
+			return (int)float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		catch
 		{
@@ -437,7 +436,7 @@ public class ImportData
 		if(errorLine.Count>0)
 		{
 			// The line number is the caller's index, so errors refer back to the source rows.
-			errors.Add(string.Format("Line "+index+": "+string.Join(", ",errorLine.ToArray())));
+			errors.Add(string.Format("Line {0}: {1}",index,string.Join(", ",errorLine.ToArray())));
 			return false;
 		}
 		return true;

@@ -96,7 +96,7 @@ public class Window : MonoBehaviour
 				gameObject.SetActive (false);
 				OnClose ();
 			});
-			// The touch blocker follows the new top window: it is moved just below a dialog, and
+			// The touch blocker follows the new top window: it is shown just below a dialog, and
 			// hidden otherwise or when the stack is empty.
 			if (UIManager.me.activePanels.Count > 0)
 			{
@@ -107,6 +107,7 @@ public class Window : MonoBehaviour
 				}
 				else
 				{
+					UIManager.me.touchBlocker.gameObject.SetActive (true);
 					UIManager.me.touchBlocker.depth = UIManager.me.activePanels [UIManager.me.activePanels.Count - 1].depth - 1;
 				}
 			}

@@ -88,6 +88,12 @@ public class CatalogueTests
 
 		Assert.Equal(1f, ImportData.StrToFloat(dist, "3.26156"), 4);
 		Assert.Equal(2012, ImportData.StrToInt(dist, "2012.7"));
+		// The catalogue's dot is read as a decimal point under a locale with a decimal comma.
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		Assert.Equal(1f, ImportData.StrToFloat(dist, "3.26156"), 4);
+		Assert.Equal(2012, ImportData.StrToInt(dist, "2012.7"));
+		System.Globalization.CultureInfo.CurrentCulture = culture;
 		Assert.True(ImportData.StrToBool(dist, "1"));
 		Assert.False(ImportData.StrToBool(dist, "2"));
 		Assert.Equal(StarClass.K, ImportData.StrToStarClass(dist, "K0IIIb"));
@@ -162,11 +168,11 @@ public class CatalogueTests
 	{
 		string messages = Import(header
 			+ "Good b,Warm,,5,Good,,G2V,10,1,1\r\n"
-			+ "Heavy b,Warm,,abc,Heavy,,K1V,11,2,2\r\n"
+			+ "Heavy b,Warm,,{abc},Heavy,,K1V,11,2,2\r\n"
 			+ "Tepid b,Lukewarm,,5,Tepid,,M1V,12,3,3\r\n"
 			+ "Orphan b,Warm,,5,,,G2V,13,4,4\r\n");
 
-		Assert.Equal("Line 3: P. Mass (EU) Cannot convert 'abc' to float\n"
+		Assert.Equal("Line 3: P. Mass (EU) Cannot convert '{abc}' to float\n"
 			+ "Line 4: P. Zone Class Unrecognised temperature class 'Lukewarm'\n"
 			+ "Line 5: Star has no name", messages);
 		// A bad value leaves its default; only the row that cannot make a body is left out.

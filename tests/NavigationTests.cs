@@ -138,6 +138,14 @@ public class NavigationTests
 			Assert.NotEqual(before, after);
 			Assert.InRange(after.magnitude, orbit * 0.98f, orbit * 1.02f);
 		}
+		// A ring on a body that is no gas giant is left as it is.
+		GameObject ringed = new GameObject("Ringed");
+		ringed.transform.parent = earth.transform.parent;
+		ringed.AddComponent<SGT_Ring>();
+		Body body = ringed.AddComponent<Body>();
+		body.Init(Planet("Earth"), Planet("Earth").system.stars, 1f, 0.01f);
+		body.UpdateSim();
+		Assert.True(ringed.GetComponent<SGT_Ring>().enabled);
 	}
 
 	[Fact]

@@ -105,6 +105,18 @@ public class WindowTests
 		// Escape leaves a window that is no dialog open.
 		Escape();
 		Assert.True(mnuInfo2.me.gameObject.activeSelf);
+
+		// A dialog left on top when the window over it closes gets the blocker back.
+		PlayerLoop.Click("btnInfo");
+		PlayerLoop.Run(0.3f);
+		PlayerLoop.Click("btnStats");
+		PlayerLoop.Click("btnInfo");
+		PlayerLoop.Click("btnFilter");
+		Escape();
+		Assert.False(UIManager.me.touchBlocker.gameObject.activeSelf);
+		PlayerLoop.Click("btnInfo");
+		Assert.True(UIManager.me.touchBlocker.gameObject.activeSelf);
+		Assert.Equal(mnuStats.me.panels[0].depth - 1, UIManager.me.touchBlocker.depth);
 	}
 
 	[Fact]
