@@ -487,7 +487,7 @@ public class ImportData
 		mercury.Predefine ("Mercury", "Mercury", PlanetTempClass.Hot, PlanetMassClass.Mercurian, PlanetHabClass.NonHabitable, PlanetAtmosClass.NoAtmosphere, PlanetCompClass.RockyIron,
 		                   0.000174f*SpaceMath.JupiterMassMult, 
 		                   0.034117f*SpaceMath.JupiterRadiusMult, 
-		                   0.00f, 0.38f, 0.00f, 450, 720, 0.00f, 87.96999740600586f, 0.3870000243186951f, 0.2059999942779541f, 7.0f, 0f, 
+		                   0.00f, 0.38f, 0.00f, 450, 720, 0.00f, 87.97f, 0.38700002f, 0.206f, 7.0f, 0f, 
 		                   false, true, 0, PlanetDiscMethod.Undefined);
 		
 		pSystem.AddPlanet(mercury);
@@ -498,7 +498,7 @@ public class ImportData
 		venus.Predefine ("Venus", "Venus", PlanetTempClass.Hot, PlanetMassClass.Terran, PlanetHabClass.Hyperthermoplanet, PlanetAtmosClass.MetalsRich, PlanetCompClass.RockyIron,
 		                 0.00256f*SpaceMath.JupiterMassMult, 
 		                 0.084655f*SpaceMath.JupiterRadiusMult,
-		                 0.00f, 0.91f, 0.00f, 328, 740, 0.00f, 224.69999694824219f, 0.7230000495910645f, 6.999999932711907e-3f, 3.4000000953674316f, 0f, 
+		                 0.00f, 0.91f, 0.00f, 328, 740, 0.00f, 224.7f, 0.72300005f, 0.0069999998f, 3.4f, 0f, 
 		                 false, true, 0, PlanetDiscMethod.Undefined);
 		pSystem.AddPlanet(venus);
 		pStar.AddPlanet(venus);
@@ -518,7 +518,7 @@ public class ImportData
 		mars.Predefine ("Mars", "Mars", PlanetTempClass.Cold, PlanetMassClass.Subterran, PlanetHabClass.Hypopsychroplanet, PlanetAtmosClass.MetalsRich, PlanetCompClass.RockyIron,
 		                0.000338f*SpaceMath.JupiterMassMult, 
 		                0.047517f*SpaceMath.JupiterRadiusMult,
-		                0.00f, 0.38f, 0.00f, 226, 241, 0.00f, 686.97998046875f, 1.5239999294281006f, 9.300000220537186e-2f, 1.850000023841858f, 0, 
+		                0.00f, 0.38f, 0.00f, 226, 241, 0.00f, 686.98f, 1.5239999f, 0.093f, 1.85f, 0, 
 		                false, true, 0, PlanetDiscMethod.Undefined);
 		pSystem.AddPlanet(mars);
 		pStar.AddPlanet(mars);
@@ -528,7 +528,7 @@ public class ImportData
 		jupiter.Predefine ("Jupiter", "Jupiter", PlanetTempClass.Cold, PlanetMassClass.Jovian, PlanetHabClass.NonHabitable, PlanetAtmosClass.HydrogenRich, PlanetCompClass.Gas,
 		                   1*SpaceMath.JupiterMassMult, 
 		                   1*SpaceMath.JupiterRadiusMult,
-		                   0.00f, 2.54f, 0.00f, 122, 122, 0.00f, 4332.669921875f, 5.203f, 4.800000041723251e-2f, 1.2999999523162842f, 0f, 
+		                   0.00f, 2.54f, 0.00f, 122, 122, 0.00f, 4332.67f, 5.203f, 0.048f, 1.3f, 0f, 
 		                   false, true, 0, PlanetDiscMethod.Undefined);
 		pSystem.AddPlanet(jupiter);
 		pStar.AddPlanet(jupiter);
@@ -538,7 +538,7 @@ public class ImportData
 		saturn.Predefine ("Saturn", "Saturn", PlanetTempClass.Cold, PlanetMassClass.Jovian, PlanetHabClass.NonHabitable, PlanetAtmosClass.HydrogenRich, PlanetCompClass.Gas,
 		                  0.299f*SpaceMath.JupiterMassMult, 
 		                  0.843027f*SpaceMath.JupiterRadiusMult,
-		                  0.00f, 1.08f, 0.00f, 90, 100, 0.00f, 10759.349609375f, 9.537000656127930f, 5.600000196695328e-2f, 2.4900000095367432f, 0, 
+		                  0.00f, 1.08f, 0.00f, 90, 100, 0.00f, 10759.35f, 9.537001f, 0.056f, 2.49f, 0, 
 		                  false, true, 0, PlanetDiscMethod.Undefined);
 		pSystem.AddPlanet(saturn);
 		pStar.AddPlanet(saturn);
@@ -548,7 +548,7 @@ public class ImportData
 		uranus.Predefine ("Uranus", "Uranus", PlanetTempClass.Cold, PlanetMassClass.Neptunian, PlanetHabClass.NonHabitable, PlanetAtmosClass.HydrogenRich, PlanetCompClass.Gas,
 		                  0.0457f*SpaceMath.JupiterMassMult, 
 		                  0.357519f*SpaceMath.JupiterRadiusMult,
-		                  0.00f, 0.91f, 0.00f, 64, 49, 0.00f, 30685.51953125f, 19.19099998474121f, 4.600000008940697e-2f, 0.7699999809265137f, 0, 
+		                  0.00f, 0.91f, 0.00f, 64, 49, 0.00f, 30685.52f, 19.191f, 0.046f, 0.77f, 0, 
 		                  false, true, 0, PlanetDiscMethod.Undefined);
 		pSystem.AddPlanet(uranus);
 		pStar.AddPlanet(uranus);
@@ -558,7 +558,7 @@ public class ImportData
 		neptune.Predefine ("Neptune", "Neptune", PlanetTempClass.Cold, PlanetMassClass.Neptunian, PlanetHabClass.NonHabitable, PlanetAtmosClass.HydrogenRich, PlanetCompClass.Gas,
 		                   0.054f*SpaceMath.JupiterMassMult, 
 		                   0.353462f*SpaceMath.JupiterRadiusMult,
-		                   0.00f, 1.19f, 0.00f, 51, 55, 0.00f, 60190.54296875f, 30.06899833679199f, 1.000000047497451e-2f, 1.7699999809265137f, 0, 
+		                   0.00f, 1.19f, 0.00f, 51, 55, 0.00f, 60190.543f, 30.068998f, 0.010000001f, 1.77f, 0, 
 		                   false, true, 0, PlanetDiscMethod.Undefined);
 		pSystem.AddPlanet(neptune);
 		pStar.AddPlanet(neptune);
