@@ -207,7 +207,6 @@ public class ImportData
 		if(value.Contains("b")) return StarClass.B;
 		if(value.Contains("f")) return StarClass.F;
 		if(value.Contains("g")) return StarClass.G;
-		if(value.Contains("b")) return StarClass.B;
 		if(value.Contains("k")) return StarClass.K;
 		if(value.Contains("m")) return StarClass.M; 
 		// Never logs an error; anything unmatched becomes Other.
@@ -246,8 +245,8 @@ public class ImportData
 		{
 			if(format.units == ImportUnits.Deg)
 			{
-				float ra = StrToFloat(format,value,0);
-				return SpaceMath.Dec_DegToHMS(ra);
+				float dec = StrToFloat(format,value,0);
+				return SpaceMath.Dec_DegToHMS(dec);
 			}
 			else if(format.units == ImportUnits.Hrs)
 			{
