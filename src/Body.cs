@@ -140,7 +140,7 @@ public class Body : MonoBehaviour {
 			// Saturn always get one. The roll is repeated on every Init.
 			sgtRingShow = ((planet.semiMajorAxis > 2.0f && Random.value > 0.6f) || planet.name == "Uranus" || planet.name == "Saturn");
 			if (sgtRing != null) {
-				sgtGasGiant.Shadow = sgtRingShow ? true : false;
+				sgtGasGiant.Shadow = sgtRingShow;
 				sgtRing.enabled = sgtRingShow;
 			}
 		}
@@ -221,14 +221,14 @@ public class Body : MonoBehaviour {
 		}
 		// The view angle is scaled by the system scale and 0.03. The SGT components below run only
 		// while it exceeds 0.01.
-		angularSize = radius / Vector3.Distance(transform.position, Camera.main.transform.position) * 180 / Mathf.PI * SystemManager.me.objSystem.transform.localScale.x * 0.03f;
+		angularSize = radius / Vector3.Distance(transform.position, Camera.main.transform.position) * Mathf.Rad2Deg * SystemManager.me.objSystem.transform.localScale.x * 0.03f;
 
 		if (sgtPlanet != null) {
-			sgtPlanet.enabled = (angularSize > 0.01 ? true : false);
+			sgtPlanet.enabled = angularSize > 0.01;
 		}
 
 		if (sgtGasGiant != null) {
-			sgtGasGiant.enabled = (angularSize > 0.01 ? true : false);
+			sgtGasGiant.enabled = angularSize > 0.01;
 		}
 
 		// The ring follows the gas giant's visibility, but only for rings chosen in Init.
@@ -268,17 +268,17 @@ public class Body : MonoBehaviour {
 		}
 
 		// Only planets with inc set count. With none, the tilt stays zero.
-		int riskCount = 0;
+		int incPlanetCount = 0;
 		float totalPlanetInc = 0;
 		foreach (PlanetData planetData in star.system.planets) {
 			if ((planetData.valueSet & PlanetValueSet.Inc) > 0) {
 				totalPlanetInc += planetData.inc;
-				riskCount += 1;
+				incPlanetCount += 1;
 			}
 		}
 		float avgPlanetInc = 0;
-		if (riskCount > 0) {
-			avgPlanetInc = totalPlanetInc / (float)riskCount;
+		if (incPlanetCount > 0) {
+			avgPlanetInc = totalPlanetInc / incPlanetCount;
 		}
 
 		// Zone pie
@@ -294,7 +294,7 @@ public class Body : MonoBehaviour {
 		bool specialFrame = false;
 		bool full = true;
 		
-		float fraction = 360f / (float)divs;
+		float fraction = 360f / divs;
 		Mesh m = null;
 		float dist = outerRadius - innerRadius;
 
@@ -410,8 +410,6 @@ public class Body : MonoBehaviour {
 		
 		objZone.name = this.name + " hab zone";
 		objZone.transform.parent = this.transform.parent;
-
-		objZone.layer = this.gameObject.layer;
 		
 		// object is in right relative position
 		objZone.transform.localPosition = Vector3.zero;
