@@ -55,8 +55,7 @@ public class GalaxyManager : MonoBehaviour {
 		GalaxyManager.me = this;
 
 		// Gives one entry per line, handling both LF and CRLF endings and dropping blank lines.
-		string[] s1 = GalaxyManager.me.newPlanetsData.text.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-		GalaxyManager.me.newPlanets = s1.ToList();
+		GalaxyManager.me.newPlanets = GalaxyManager.me.newPlanetsData.text.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
 	}
 
 	private float start;
@@ -102,7 +101,6 @@ public class GalaxyManager : MonoBehaviour {
                     });
                 }
 
-				this.CancelInvoke("OnReady");
 				if (GalaxyManager.solSystem != null) {
 					NavigateTo(GalaxyManager.solSystem);
 				}
@@ -400,15 +398,15 @@ public class GalaxyManager : MonoBehaviour {
 	public static void FlyToBody(Body body) {
 		if (GalaxyManager.state == GalaxyState.ArrivedAtSystem) {
 			OrbitCam.ClearTarget();
-			Transform tmp = GalaxyManager.me.cam3D.transform.parent;
+			Transform cam3DParent = GalaxyManager.me.cam3D.transform.parent;
 
             OrbitCam.me.cam.transform.parent = SystemManager.me.objSystem.transform;
 
             SystemManager.me.objSystem.transform.localScale = new Vector3(100, 100, 100);
 
-			GalaxyManager.me.cam3D.transform.parent = tmp;
+			GalaxyManager.me.cam3D.transform.parent = cam3DParent;
 			GalaxyManager.me.cam3D.transform.localScale = Vector3.one;
-			OrbitCam.me.transform.parent = tmp;
+			OrbitCam.me.transform.parent = cam3DParent;
 			OrbitCam.me.transform.position = GalaxyManager.me.cam3D.transform.position;
 			GalaxyManager.state = GalaxyState.EnteringSystem;
 
@@ -420,8 +418,7 @@ public class GalaxyManager : MonoBehaviour {
 		else if (GalaxyManager.state == GalaxyState.InSystem) {
 			if (body.gameObject != OrbitCam.me.camDstObject) {
 				float boundRadius = body.radius * 200 * 0.5f * 4;
-				System.Action onComplete = GalaxyManager.me.OnArrivedAtPlanet;
-				OrbitCam.SetTarget(body.gameObject, boundRadius, boundRadius * 0.5f, boundRadius * 5, null, onComplete);
+				OrbitCam.SetTarget(body.gameObject, boundRadius, boundRadius * 0.5f, boundRadius * 5, null, GalaxyManager.me.OnArrivedAtPlanet);
 			}
 			else {
 				GalaxyManager.NavigationDone();
