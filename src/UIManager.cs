@@ -108,10 +108,10 @@ public class UIManager : MonoBehaviour
 	private Vector2	GetNGUIDisplaySize ()
 	{
 		UIRoot root				= gameObject.GetComponent<UIRoot>	();
-		float perfectWidth		= (float)root.activeHeight;
-		float perfectHeight		= (float)root.activeHeight;
-		float horzRatio			= perfectWidth / (float)Screen.height;
-		float vertRatio			= perfectHeight / (float)Screen.height;
+		float perfectWidth		= root.activeHeight;
+		float perfectHeight		= root.activeHeight;
+		float horzRatio			= perfectWidth / Screen.height;
+		float vertRatio			= perfectHeight / Screen.height;
 		float nguiDisplayWidth	= Mathf.Ceil (Screen.width * horzRatio);
 		float nguiDisplayHeight	= Mathf.Ceil (Screen.height * vertRatio);
 
@@ -542,7 +542,6 @@ public class UIManager : MonoBehaviour
 			me.rightStick.enabled				= ! (mnuInfo2.me.gameObject.activeSelf || mnuFilter.me.gameObject.activeSelf || mnuStats.me.gameObject.activeSelf);
 			me.leftStick.enabled				= ! (mnuFilter.me.gameObject.activeSelf || mnuStats.me.gameObject.activeSelf);
 			mnuFlightMode.me.sldSpeed.gameObject.SetActive (me.rightStick.enabled);
-			me.flightModeControlsActive			= true;
 			me.flightMode						= true;
 		}
 		else
@@ -559,7 +558,6 @@ public class UIManager : MonoBehaviour
 			me.flightModeControlsActive		= false;
 			me.leftStick.enabled			= false;
 			me.rightStick.enabled			= false;
-			me.flightModeControlsActive		= false;
 			me.flightMode					= false;
 		}
 		// The spaceship is switched in both directions, after the menus.
