@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Object=UnityEngine.Object;
 
 /// <summary>
 /// Spins the star and jitters each corona plane every frame. The planes are rebuilt in Start.
