@@ -128,12 +128,12 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (StarClass temp in Enum.GetValues(typeof(StarClass))) {
+				foreach (StarClass flag in Enum.GetValues(typeof(StarClass))) {
 					// A flag counts as set only when all of its bits are present. A zero-valued
 					// member always passes this test and would always be listed, and an empty mask
 					// gives only such entries or an empty string.
-					if ((starClasses & temp) == temp) {
-						textList.Add(UIManager.Translate("StarClass." + temp.ToString()));
+					if ((starClasses & flag) == flag) {
+						textList.Add(UIManager.Translate("StarClass." + flag.ToString()));
 					}
 				}
 				return string.Join(", ", textList.ToArray());
@@ -148,9 +148,9 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (PlanetMassClass temp in Enum.GetValues(typeof(PlanetMassClass))) {
-					if ((planetClasses & temp) == temp) {
-						textList.Add(UIManager.Translate("PlanetMassClass." + temp.ToString()));
+				foreach (PlanetMassClass flag in Enum.GetValues(typeof(PlanetMassClass))) {
+					if ((planetClasses & flag) == flag) {
+						textList.Add(UIManager.Translate("PlanetMassClass." + flag.ToString()));
 					}					
 				}
 				return string.Join(", ", textList.ToArray());
@@ -165,9 +165,9 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (PlanetTempClass temp in Enum.GetValues(typeof(PlanetTempClass))) {
-					if ((tempClasses & temp) == temp) {
-						textList.Add(UIManager.Translate("PlanetTempClass." + temp.ToString()));
+				foreach (PlanetTempClass flag in Enum.GetValues(typeof(PlanetTempClass))) {
+					if ((tempClasses & flag) == flag) {
+						textList.Add(UIManager.Translate("PlanetTempClass." + flag.ToString()));
 					}
 				}
 				return string.Join(", ", textList.ToArray());
@@ -182,9 +182,9 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (PlanetAtmosClass temp in Enum.GetValues(typeof(PlanetAtmosClass))) {
-					if ((atmosClasses & temp) == temp) {
-						textList.Add(UIManager.Translate("PlanetAtmosClass." + temp.ToString()));
+				foreach (PlanetAtmosClass flag in Enum.GetValues(typeof(PlanetAtmosClass))) {
+					if ((atmosClasses & flag) == flag) {
+						textList.Add(UIManager.Translate("PlanetAtmosClass." + flag.ToString()));
 					}
 				}
 				return string.Join(", ", textList.ToArray());
@@ -199,9 +199,9 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (PlanetCompClass temp in Enum.GetValues(typeof(PlanetCompClass))) {
-					if ((compClasses & temp) == temp) {
-						textList.Add(UIManager.Translate("PlanetCompClass." + temp.ToString()));
+				foreach (PlanetCompClass flag in Enum.GetValues(typeof(PlanetCompClass))) {
+					if ((compClasses & flag) == flag) {
+						textList.Add(UIManager.Translate("PlanetCompClass." + flag.ToString()));
 					}
 				}
 				return string.Join(", ", textList.ToArray());
@@ -216,9 +216,9 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (PlanetHabClass temp in Enum.GetValues(typeof(PlanetHabClass))) {
-					if ((habClasses & temp) == temp) {
-						textList.Add(UIManager.Translate("PlanetHabClass." + temp.ToString()));
+				foreach (PlanetHabClass flag in Enum.GetValues(typeof(PlanetHabClass))) {
+					if ((habClasses & flag) == flag) {
+						textList.Add(UIManager.Translate("PlanetHabClass." + flag.ToString()));
 					}
 				}
 				return string.Join(", ", textList.ToArray());
@@ -233,9 +233,9 @@ public class FilterDef {
 			}
 			else {
 				List<string> textList = new List<string>();
-				foreach (PlanetDiscMethod temp in Enum.GetValues(typeof(PlanetDiscMethod))) {
-					if ((discMethods & temp) == temp) {
-						textList.Add(UIManager.Translate("PlanetDiscMethod." + temp.ToString()));
+				foreach (PlanetDiscMethod flag in Enum.GetValues(typeof(PlanetDiscMethod))) {
+					if ((discMethods & flag) == flag) {
+						textList.Add(UIManager.Translate("PlanetDiscMethod." + flag.ToString()));
 					}
 				}
 				return string.Join(", ", textList.ToArray());
